@@ -5,10 +5,10 @@ using Xunit;
 // GameObject.Find looks over every object made, so each test names its own objects.
 public class LODTests
 {
-    private static Renderer Model(string name, float height)
+    private static Renderer Model(string name)
     {
         Renderer renderer = new GameObject(name).AddComponent<Renderer>();
-        renderer.bounds.size = new Vector3(0, height, 0);
+        renderer.bounds.size = new Vector3(0, 2, 0);
         return renderer;
     }
 
@@ -33,8 +33,8 @@ public class LODTests
     [Fact]
     public void LOD_ControlShowsOnlyTheLevelForTheCameraDistance()
     {
-        Renderer[] levels = { Model("TreeLOD0", 2), Model("TreeLOD1", 2), Model("TreeLOD2", 2) };
-        Renderer child = Model("TreeBranch", 2);
+        Renderer[] levels = { Model("TreeLOD0"), Model("TreeLOD1"), Model("TreeLOD2") };
+        Renderer child = Model("TreeBranch");
         child.transform.SetParent(levels[1].transform);
         levels[0].gameObject.AddComponent<LOD_Control>();
         Assert.Equal(new[] { false, false, false, false }, Shown(levels, child));
@@ -53,8 +53,8 @@ public class LODTests
     [Fact]
     public void LOD_ControlFallsBackToThePreviousLevelWhenOneIsMissing()
     {
-        Renderer near = Model("BushLOD0", 2);
-        Renderer middle = Model("BushLOD1", 2);
+        Renderer near = Model("BushLOD0");
+        Renderer middle = Model("BushLOD1");
         near.gameObject.AddComponent<LOD_Control>();
 
         ViewFrom(3);
