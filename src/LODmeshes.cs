@@ -34,27 +34,27 @@ public class LODmeshes : MonoBehaviour
         this.meshFilter = this.GetComponent<MeshFilter>();
         this.thisTransform = this.transform;
         
-        var loc1 = UnityEngine.Random.Range( 0, this.updateInterval);
+        float firstDelay = UnityEngine.Random.Range(0, this.updateInterval);
         
-        this.InvokeRepeating("CheckLOD", loc1, this.updateInterval);
+        this.InvokeRepeating("CheckLOD", firstDelay, this.updateInterval);
     }
     
     public virtual void CheckLOD()
     {
-        float loc1 = Vector3.Distance(this.thisTransform.position, Camera.main.transform.position); // расстояние между камерой и объектом
+        float distance = Vector3.Distance(this.thisTransform.position, Camera.main.transform.position); // расстояние между камерой и объектом
         // The bounds are half-open: exactly distanceLOD1 picks LOD1 and exactly distanceLOD2 picks
         // LOD2. The currentLOD checks avoid assigning a mesh again when the level has not changed.
-        if (loc1 < this.distanceLOD1 && this.currentLOD != LOD_LEVEL.LOD0) // проверка не включен ли 0 лод + проверка расстояния до камеры
+        if (distance < this.distanceLOD1 && this.currentLOD != LOD_LEVEL.LOD0) // проверка не включен ли 0 лод + проверка расстояния до камеры
         {
             this.currentLOD = LOD_LEVEL.LOD0;
             this.meshFilter.mesh = this.lodMesh0;
         }
-        else if (loc1 >= this.distanceLOD1 && loc1 < this.distanceLOD2 && this.currentLOD != LOD_LEVEL.LOD1) // включае лод+проверка расстояния до камеры
+        else if (distance >= this.distanceLOD1 && distance < this.distanceLOD2 && this.currentLOD != LOD_LEVEL.LOD1) // включае лод+проверка расстояния до камеры
         {
             this.currentLOD = LOD_LEVEL.LOD1;
             this.meshFilter.mesh = this.lodMesh1;
         }
-        else if (loc1 >= this.distanceLOD2 && this.currentLOD != LOD_LEVEL.LOD2) // включае лод+проверка расстояния до камеры и проверка включен ли уже этот лод
+        else if (distance >= this.distanceLOD2 && this.currentLOD != LOD_LEVEL.LOD2) // включае лод+проверка расстояния до камеры и проверка включен ли уже этот лод
         {
             this.currentLOD = LOD_LEVEL.LOD2;
             this.meshFilter.mesh = this.lodMesh2;
