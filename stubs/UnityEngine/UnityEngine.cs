@@ -6,15 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
-namespace UnityScript.Lang
-{
-    // src/LOD_Control.cs names this namespace and uses nothing from it; an assembly carries a
-    // namespace only through a type in it, so this type is all it holds.
-    internal class NamespaceMarker
-    {
-    }
-}
-
 namespace UnityEngine
 {
     public class AddComponentMenu : Attribute
