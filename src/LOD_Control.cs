@@ -52,7 +52,7 @@ public class LOD_Control : MonoBehaviour
                 // The ranges are overwritten for every model and child, so the last renderer
                 // handled sets them. With height 2 and a screen height of 1000, the factor is 2 /
                 // 1000 * 700 = 1.4, giving ranges 1.68 and 5.6.
-                float height = this.lodModels[level].GetComponent<Renderer>().bounds.size[1]; // размер объекта
+                float height = this.lodModels[level].GetComponent<Renderer>().bounds.size.y; // размер объекта
                 float zoomFactor = height / Screen.height * 700; // делим размер объекта на размер экрана и умножаем на 700 для получения коэфицента зума 
 
                 this.distanceRanges[0] = baseDistanceLOD1 * zoomFactor; // подмена дистанции видимости лода
@@ -64,7 +64,7 @@ public class LOD_Control : MonoBehaviour
                 // Every child must have a Renderer, or GetComponent returns null and this throws.
                 foreach (Transform child in this.lodModels[level].transform) // операции с дочерними объектами
                 {
-                    float height = child.gameObject.GetComponent<Renderer>().bounds.size[1]; // размер объекта
+                    float height = child.gameObject.GetComponent<Renderer>().bounds.size.y; // размер объекта
                     float zoomFactor = height / Screen.height * 700; // делим размер объекта на размер экрана и умножаем на 700 для получения коэфицента зума 
                     this.distanceRanges[0] = baseDistanceLOD1 * zoomFactor; // подмена дистанции видимости лода
                     this.distanceRanges[1] = baseDistanceLOD2 * zoomFactor; // для более целкой геометрии

@@ -28,14 +28,6 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public float this[int index] => index switch
-        {
-            0 => this.x,
-            1 => this.y,
-            2 => this.z,
-            _ => throw new IndexOutOfRangeException(),
-        };
-
         public static float Distance(Vector3 a, Vector3 b)
         {
             float dx = a.x - b.x;
